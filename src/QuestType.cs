@@ -1,0 +1,4 @@
+/// <summary>
+/// Quest layouts, named by the number of buttons each one uses.
+/// </summary>
+public enum QuestType { fourButtons, twoButtons, eightButtons };
