@@ -34,6 +34,7 @@ namespace EvnoTra
         {
             cutsceneIndex--;
             FinishPanel.SetActive(true);
+            SetButtons();
         }
         void HidePanels()
         {
@@ -72,11 +73,13 @@ namespace EvnoTra
             cutsceneIndex--;
 
             ShowPanel(cutsceneIndex);
+            SetButtons();
         }
         public void NextPanel()
         {
             cutsceneIndex++;
             ShowPanel(cutsceneIndex);
+            SetButtons();
         }
         public void Replay()
         {

@@ -258,7 +258,10 @@ namespace EvnoTra
 
         public void SellFactories(FactoryData data)
         {
-            double cost = CostForXFactories(GameManager.CurrentBuyMultiplier, data);
+            int count = Math.Min(GameManager.CurrentBuyMultiplier, data.FactoryCount);
+            data.FactoryCount -= count;
+            GameManager.AddToBalance(CostForXFactories(count, data));
+            data.CompletionTimer = data.BaseCompletionTimer / (Mathf.Floor(data.FactoryCount / data.FactoryTimerDivision) + 1);
         }
 
 

@@ -201,7 +201,7 @@ namespace EvnoTra
         {
             int value = 0;
 
-            if (questData.Type == QuestType.regular)
+            if (questData.Type == QuestType.fourButtons)
             {
                 for (int i = 0; i < 4; i++)
                 {

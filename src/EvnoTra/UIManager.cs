@@ -90,6 +90,8 @@ namespace EvnoTra
             {
                 IdleProfitsPanel.Init();
             }
+            foreach (IUIInitializable item in ManagerListPanel.GetComponentsInChildren<IUIInitializable>(true))
+                item.InitializeUI();
             if (OnLoadUIComplete != null)
             {
                 OnLoadUIComplete();
@@ -155,6 +157,8 @@ namespace EvnoTra
             }
 
             UpdateGymButton();
+            foreach (IUIInitializable item in ManagerListPanel.GetComponentsInChildren<IUIInitializable>(true))
+                item.UpdateUI();
         }
 
         private void UpdateGymButton()

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace EvnoTra
 {
-    public class UIUpgrade : MonoBehaviour
+    public class UIUpgrade : MonoBehaviour, IUIInitializable
     {
         public FactoryData FD;
 

@@ -56,9 +56,9 @@ namespace EvnoTra
             }
             else
             {
-                // Shows the remaining cooldown as minutes and seconds, so 125 gives 2:5.
+                // Shows the remaining cooldown as minutes and seconds, so 125 gives 2:05.
                 TimerText.text = Mathf.Floor(GameManager.RewardTimers[AdIndex] / 60).ToString()
-                    + ":" + Mathf.Floor(GameManager.RewardTimers[AdIndex] % 60).ToString();
+                    + ":" + Mathf.Floor(GameManager.RewardTimers[AdIndex] % 60).ToString("00");
                 WatchAdButton.interactable = false;
             }
 
