@@ -172,6 +172,11 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T), true);
         }
 
+        public Component AddComponent(Type componentType)
+        {
+            return AddComponent(componentType, true);
+        }
+
         internal Component AddComponent(Type type, bool wake)
         {
             var component = (Component)Activator.CreateInstance(type, true);
@@ -197,8 +202,12 @@ namespace UnityEngine
             return default(T);
         }
 
+        /// <summary>The object's own component first, then the first on an active child.</summary>
         public T GetComponentInChildren<T>()
         {
+            T own = GetComponent<T>();
+            if (own != null)
+                return own;
             T[] found = GetComponentsInChildren<T>(false);
             return found.Length > 0 ? found[0] : default(T);
         }
