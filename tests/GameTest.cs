@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Linq;
+using EvnoTra.Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EvnoTra.Tests
+{
+    /// <summary>Each test plays a new scene with a save folder of its own.</summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "evnotra-tests", Guid.NewGuid().ToString());
+        protected Scene Scene;
+
+        protected GameTest()
+        {
+            Scene = Scene.Load(SaveFolder);
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.EndScene();
+            if (Directory.Exists(SaveFolder))
+                Directory.Delete(SaveFolder, true);
+        }
+
+        /// <summary>Quits, which saves, and starts the game again.</summary>
+        protected void Restart()
+        {
+            Application.Quit();
+            Scene = Scene.Load(SaveFolder);
+        }
+
+        protected string Shown(string filter)
+        {
+            return string.Join("\n", Scene.Screen(filter));
+        }
+
+        protected void OpenPanel(string name)
+        {
+            Scene.Get<UIPanelsManager>().OpenPanelWithString(name);
+            Scene.Wait(0.5f);
+        }
+
+        protected void ClosePanels()
+        {
+            Scene.Get<UIPanelsManager>().ClosePanels();
+            Scene.Wait(1.2f);
+        }
+    }
+}
