@@ -194,7 +194,7 @@ namespace EvnoTra.Example
             Button(ui.LevelUpPopup.transform, "CloseButton");
 
             var progress = Add<UIProgressManager>("UIProgressManager", managers);
-            progress.ProgressValues = new double[] { 0, 2, 5, 10, 15 };
+            progress.ProgressValues = new double[] { 0, 1, 3, 6, 10 };
             var progressImage = Add<UIProgressElement>("ProgressImage", ui.transform);
             progressImage.gameObject.AddComponent<Image>();
             progressImage.ProgressImages = Enumerable.Range(0, 5).Select(level => new Sprite("Progress" + level)).ToArray();
@@ -257,7 +257,7 @@ namespace EvnoTra.Example
                 Button(works.Works[i].transform, "TapButton");
                 works.LockedWorks[i] = works.Works[i].gameObject.AddComponent<UILockedWork>();
                 works.LockedWorks[i].LockedPanel = Node("LockedPanel", works.Works[i].transform);
-                Fill(works.LockedWorks[i]);
+                Fill(works.LockedWorks[i], works.LockedWorks[i].LockedPanel.transform);
                 works.WorkAnimations[i] = Animator("WorkAnimation" + i, prefabs.transform, 2, 0.5f, true, true).gameObject;
             }
             GameObject workSystem = Node("WorkSystem", works.transform);
@@ -516,8 +516,9 @@ namespace EvnoTra.Example
         }
 
         /// <summary>Makes the children that a component's unset fields name: texts, images, buttons, sounds and objects.</summary>
-        private static void Fill(Component component)
+        private static void Fill(Component component, Transform parent = null)
         {
+            parent = parent ?? component.transform;
             foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!ReferenceEquals(field.GetValue(component), null))
@@ -525,11 +526,11 @@ namespace EvnoTra.Example
                 Type type = field.FieldType;
                 bool pressable = field.Name.EndsWith("Button") || field.Name.EndsWith("Arrow");
                 if (type == typeof(GameObject))
-                    field.SetValue(component, pressable ? Widget<Button>(component.transform, field.Name).gameObject : Node(field.Name, component.transform));
+                    field.SetValue(component, pressable ? Widget<Button>(parent, field.Name).gameObject : Node(field.Name, parent));
                 else if (type == typeof(Transform))
-                    field.SetValue(component, Node(field.Name, component.transform).transform);
+                    field.SetValue(component, Node(field.Name, parent).transform);
                 else if (type == typeof(Text) || type == typeof(Image) || type == typeof(Button) || type == typeof(AudioSource))
-                    field.SetValue(component, Widget(type, component.transform, field.Name));
+                    field.SetValue(component, Widget(type, parent, field.Name));
             }
         }
 

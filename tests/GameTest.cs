@@ -50,5 +50,27 @@ namespace EvnoTra.Tests
             Scene.Get<UIPanelsManager>().ClosePanels();
             Scene.Wait(1.2f);
         }
+
+        /// <summary>Plays the running quest to its result, tapping every target when perfect.</summary>
+        protected void PlayQuest(bool perfect)
+        {
+            UIQuest quest = Scene.Get<UIQuest>();
+            for (int frame = 0; frame < 300 && !quest.QuestResultPanel.activeSelf; frame++)
+            {
+                for (int i = 0; perfect && quest.ButtonsPanel.activeSelf && i < 8; i++)
+                {
+                    if (quest.Buttons[i].interactable && quest.Buttons[i].image.sprite.name == "Tap")
+                        quest.ButtonClicked(i);
+                }
+                Scene.Wait(Scene.FrameTime);
+            }
+        }
+
+        protected void StartQuest(int index)
+        {
+            UIQuestListItem item = Scene.Get<UIQuestListItem>(index);
+            item.UnlockQuest();
+            item.StartQuest();
+        }
     }
 }
