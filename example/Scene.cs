@@ -47,7 +47,7 @@ namespace EvnoTra.Example
                 EngineLoop.Frame(FrameTime);
         }
 
-        /// <summary>The scene's components of a type, in the order made; prefabs are not in the scene.</summary>
+        /// <summary>The scene's components of a type, in the order the hierarchy holds them; prefabs are not in the scene.</summary>
         public IEnumerable<Component> Components(Type type)
         {
             return canvas.GetComponentsInChildren<Component>(true).Where(component => component.GetType() == type);
@@ -201,6 +201,8 @@ namespace EvnoTra.Example
 
             var multiplierPanel = Add<UIMultiplierPanel>("MultiplierPanel", ui.transform);
             multiplierPanel.WatchAdPanel = Node("WatchAdPanel", multiplierPanel.transform);
+            multiplierPanel.TimerPanel = Node("TimerPanel", multiplierPanel.transform);
+            multiplierPanel.Timer = Widget<Text>(multiplierPanel.TimerPanel.transform, "Timer");
             AdVideo(multiplierPanel.WatchAdPanel.transform, "MultiplierAdButton", AdRewardType.DoubleTimer);
             AdVideo(ui.transform, "ExtraMoneyAdButton", AdRewardType.ExtraCurrency);
             AdVideo(ui.transform, "FixedSumAdButton", AdRewardType.FactoryCompleted);

@@ -90,5 +90,27 @@ namespace EvnoTra.Tests
             Input.touches = new Touch[0];
             Assert.True(Scene.Get<UIWork>(2).gameObject.activeSelf);
         }
+    
+        [Fact]
+        public void EnergyComesBackAPointAMinuteUpToItsMaximumOnlyWhileNoJobRuns()
+        {
+            GameManager.CurrentResourceB = 18;
+            Scene.Wait(59);
+            Assert.Equal(18, GameManager.CurrentResourceB);
+            Scene.Wait(2);
+            Assert.Equal(19, GameManager.CurrentResourceB);
+
+            Scene.Get<UIWork>(0).StartWork();
+            Scene.Wait(3);
+            GameManager.CurrentBalance = 1000;
+            Scene.Get<UIUpgrade>(0).AutomateFactory();
+            Scene.Get<UIWork>(0).StartWork();
+            Scene.Wait(61);
+            Assert.Equal(17, GameManager.CurrentResourceB);
+
+            Scene.Get<UIWork>(0).StopWork();
+            Scene.Wait(300);
+            Assert.Equal(20, GameManager.CurrentResourceB);
+        }
     }
 }
