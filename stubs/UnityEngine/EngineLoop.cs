@@ -21,11 +21,6 @@ namespace UnityEngine
         /// <summary>Set once Application.Quit has run.</summary>
         public static bool QuitRequested { get; internal set; }
 
-        public static IEnumerable<GameObject> AllGameObjects
-        {
-            get { return GameObjects.ToArray(); }
-        }
-
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;

@@ -267,16 +267,6 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
             if (parent != null)
