@@ -38,7 +38,7 @@ namespace EvnoTra
 
         public void WorkTapped()
         {
-            FactoryData job = Array.Find(WorkplacesData, workplace => workplace.Running);
+            FactoryData job = RunningJob();
             if (job != null)
             {
                 GameManager.AddToBalance(Singleton<FactoriesManager>.Instance.CalculateProfitPerSecond(job));
@@ -46,9 +46,14 @@ namespace EvnoTra
             }
         }
 
+        private FactoryData RunningJob()
+        {
+            return Array.Find(WorkplacesData, workplace => workplace.Running);
+        }
+
         private void Update()
         {
-            FactoryData job = Array.Find(WorkplacesData, workplace => workplace.Running);
+            FactoryData job = RunningJob();
             if (job != null)
             {
                 job.CurrentWorkTimer += Time.deltaTime;
