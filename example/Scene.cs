@@ -396,8 +396,8 @@ namespace EvnoTra.Example
             cutscene.FinishPanel = Node("FinishPanel", cutscene.transform, false);
             Button(cutscene.FinishPanel.transform, "ReplayButton");
             Button(cutscene.FinishPanel.transform, "HideButton");
-            cutscene.PreviousArrow = Button(cutscene.transform, "PreviousArrow").gameObject;
-            cutscene.PreviousArrow.SetActive(false);
+            cutscene.PreviousArrow = Button(cutscene.FinishPanel.transform, "PreviousArrow").gameObject;
+            cutscene.NextArrow = Button(cutscene.FinishPanel.transform, "NextArrow").gameObject;
 
             var tutorial = Add<TutorialManager>("TutorialManager", managers);
             tutorial.TutorialSteps = steps;

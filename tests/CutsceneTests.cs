@@ -5,29 +5,37 @@ namespace EvnoTra.Tests
     public class CutsceneTests : GameTest
     {
         [Fact]
-        public void CutscenePlaysThenStepsBackAndForthAndNextStopsAtTheLastPicture()
+        public void CutscenePlaysThroughAStepAndTheArrowsMatchThePictureAlsoAfterReplay()
         {
             CutsceneManager cutscene = Scene.Get<CutsceneManager>();
-            Scene.Wait(10);
-            Assert.Contains("FinishPanel/ReplayButton", Shown("Cutscene"));
+            Scene.Wait(3.5f);
+            Assert.Contains("PICTURE 2 OF 3", Shown("Cutscene"));
+            cutscene.NextPanel();
             Assert.Contains("PICTURE 3 OF 3", Shown("Cutscene"));
-            Assert.False(cutscene.NextArrow.activeSelf);
+            Scene.Wait(3.5f);
+            Assert.Contains("FinishPanel/ReplayButton", Shown("Cutscene"));
+            Assert.Contains("PreviousArrow", Shown("Cutscene"));
+            Assert.DoesNotContain("NextArrow", Shown("Cutscene"));
 
             cutscene.PrevoiusPanel();
             Assert.Contains("PICTURE 2 OF 3", Shown("Cutscene"));
-            Assert.True(cutscene.NextArrow.activeSelf);
-            Assert.True(cutscene.PreviousArrow.activeSelf);
-
-            cutscene.NextPanel();
+            Assert.Contains("NextArrow", Shown("Cutscene"));
+            Scene.Wait(3.5f);
             Assert.Contains("PICTURE 3 OF 3", Shown("Cutscene"));
-            Assert.False(cutscene.NextArrow.activeSelf);
+            Assert.DoesNotContain("NextArrow", Shown("Cutscene"));
 
             cutscene.Replay();
             Assert.Contains("PICTURE 1 OF 3", Shown("Cutscene"));
-            Assert.DoesNotContain("ReplayButton", Shown("Cutscene"));
+            Assert.DoesNotContain("Arrow", Shown("Cutscene"));
+            Scene.Wait(10);
+            Assert.Contains("PICTURE 3 OF 3", Shown("Cutscene"));
+            cutscene.PrevoiusPanel();
+            cutscene.PrevoiusPanel();
+            Assert.Contains("PICTURE 1 OF 3", Shown("Cutscene"));
+            Assert.DoesNotContain("PreviousArrow", Shown("Cutscene"));
 
             cutscene.HideCutscene();
-            Assert.DoesNotContain("PICTURE", Shown("Cutscene"));
+            Assert.Empty(Scene.Screen("Cutscene"));
         }
     }
 }

@@ -19,10 +19,11 @@ namespace EvnoTra
         void PanelFinished()
         {
 
-            if (cutsceneIndex < SpriteAnimators.Length)
+            if (cutsceneIndex < SpriteAnimators.Length - 1)
             {
-                ShowPanel(cutsceneIndex);
                 cutsceneIndex++;
+                ShowPanel(cutsceneIndex);
+                SetButtons();
             }
             else
             {
@@ -32,9 +33,7 @@ namespace EvnoTra
         }
         void CutsceneFinished()
         {
-            cutsceneIndex--;
             FinishPanel.SetActive(true);
-            SetButtons();
         }
         void HidePanels()
         {
@@ -86,6 +85,7 @@ namespace EvnoTra
             FinishPanel.SetActive(false);
             cutsceneIndex = 0;
             ShowPanel(cutsceneIndex);
+            SetButtons();
         }
         public void StartCutscene()
         {
@@ -95,7 +95,6 @@ namespace EvnoTra
             }
 
             ShowPanel(cutsceneIndex);
-            cutsceneIndex++;
         }
     }
 }
