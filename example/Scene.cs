@@ -24,21 +24,38 @@ namespace EvnoTra.Example
         private GameObject canvas;
         private GameObject prefabs;
         private readonly List<GameObject> closedAfterStart = new List<GameObject>();
+        private MainGameData mainData;
+        private FactoryData[] factories, templates;
+        private QuestData[] quests;
+        private UpgradesData[] upgrades;
+        private StatData[] stats;
+        private TutorialStep[] steps;
+        private ItemData[] items;
 
         #region Running
 
-        /// <summary>Unloads the scene that runs, builds this one in the save folder and runs its first frame.</summary>
+        /// <summary>Unloads the scene that runs, loads the assets, builds this scene in the save folder and
+        /// runs its first frame. SceneManager.LoadScene builds it again with the same assets.</summary>
         public static Scene Load(string saveFolder)
         {
             EngineLoop.EndScene();
             Application.persistentDataPath = saveFolder;
+            Directory.CreateDirectory(saveFolder);
             var scene = new Scene();
-            scene.Build();
+            scene.LoadAssets();
+            EngineLoop.BuildScene = buildIndex => scene.Open();
+            scene.Open();
+            return scene;
+        }
+
+        private void Open()
+        {
+            closedAfterStart.Clear();
+            Build();
             EngineLoop.Frame(FrameTime);
             // These needed their Start to have run; the scene holds them closed.
-            foreach (GameObject closed in scene.closedAfterStart)
+            foreach (GameObject closed in closedAfterStart)
                 closed.SetActive(false);
-            return scene;
         }
 
         public void Wait(float seconds)
@@ -91,22 +108,18 @@ namespace EvnoTra.Example
 
         #region Building
 
-        private void Build()
+        /// <summary>Loads the asset data once: Unity keeps assets loaded across scene loads.</summary>
+        private void LoadAssets()
         {
-            canvas = new GameObject("Canvas");
-            prefabs = new GameObject("Prefabs");
-            prefabs.SetActive(false);
-            Transform managers = Node("Managers", canvas.transform).transform;
-
-            MainGameData mainData = Load<MainGameData>("MainGameData.json")[0];
-            FactoryData[] factories = Load<FactoryData>("Factories.json");
-            FactoryData[] templates = Load<FactoryData>("Factories.json", false);
-            QuestData[] quests = Load<QuestData>("Quests.json");
-            UpgradesData[] upgrades = Load<UpgradesData>("Upgrades.json");
-            StatData[] stats = Load<StatData>("Stats.json");
-            TutorialStep[] steps = Load<TutorialStep>("Tutorial.json");
+            mainData = Load<MainGameData>("MainGameData.json")[0];
+            factories = Load<FactoryData>("Factories.json");
+            templates = Load<FactoryData>("Factories.json", false);
+            quests = Load<QuestData>("Quests.json");
+            upgrades = Load<UpgradesData>("Upgrades.json");
+            stats = Load<StatData>("Stats.json");
+            steps = Load<TutorialStep>("Tutorial.json");
             Load<RewardData>("Rewards.json");
-            ItemData[] items = Load<ItemData>("Items.json");
+            items = Load<ItemData>("Items.json");
             foreach (FactoryData data in factories.Concat(templates))
             {
                 data.FactoryImage = new Sprite(data.name);
@@ -120,6 +133,15 @@ namespace EvnoTra.Example
                 data.Image = new Sprite(data.name);
             foreach (RewardData data in Assets.Values.OfType<RewardData>())
                 data.RewardImage = new Sprite(data.name);
+        }
+
+        private void Build()
+        {
+            canvas = new GameObject("Canvas");
+            prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            Transform managers = Node("Managers", canvas.transform).transform;
+
             SpriteAnimator questAnimation = Animator("QuestAnimation", prefabs.transform, 3, 0.3f, false, true);
             foreach (QuestData data in quests)
                 data.QuestAnimation = questAnimation;

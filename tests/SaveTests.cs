@@ -61,20 +61,38 @@ namespace EvnoTra.Tests
         }
 
         [Fact]
-        public void ResetStartsANewGameAndDeletesTheSave()
+        public void ResetLoadsTheSceneAgainAsANewGameAndDeletesTheSave()
         {
             GameManager.CurrentBalance = 5000;
-            GameManager.CurrentResourceA = 3;
             Scene.Get<UIFactory>(0).BuyStoreOnClick();
             Restart();
+            OpenPanel("Quest");
+            StartQuest(1);
+            PlayQuest(false);
+            Scene.Get<UIQuest>().CloseQuest();
+            ClosePanels();
+            Scene.Get<SimpleRewardedVideo>(0).ShowRewardedAd();
+            Scene.Get<UIManager>().OnClickMultiplierButton();
             Assert.True(File.Exists(Path.Combine(SaveFolder, "player.json")));
 
             Scene.Get<UIManager>().onClickReset();
-            Scene.Wait(0.2f);
             Assert.Equal("Balance $100.0 | Gems 0 | Level 0 | Energy 20/20", Scene.Hud());
             Assert.Equal(0, Scene.Get<FactoriesManager>().FDs[10].FactoryCount);
-            Assert.False(Scene.Get<TutorialDataManager>().TutorialSteps[0].Finished);
+            Assert.False(Scene.Get<MoneyMultiplierManager>().MultiplierActive);
+            Assert.Equal(1, GameManager.CurrentBuyMultiplier);
+            Assert.Contains("PICTURE 1 OF 3", Shown("Cutscene"));
+            Assert.Contains("AcceptButton", Shown("ConsentPanel"));
+            Assert.Contains("first training", Shown("TutorialPanel"));
+            Assert.DoesNotContain("ItemsButton", Shown("Menu"));
             Assert.False(File.Exists(Path.Combine(SaveFolder, "player.json")));
+
+            OpenPanel("Quest");
+            Assert.True(Scene.Get<UIQuestListItem>(1).UnlockPanel.activeSelf);
+            StartQuest(1);
+            PlayQuest(false);
+            Assert.True(Scene.Get<UIQuest>().QuestResultPanel.activeSelf);
+            Restart();
+            Assert.Equal("Balance $100.0 | Gems 0 | Level 0 | Energy 16/20", Scene.Hud());
         }
     }
 }

@@ -5,6 +5,7 @@
  */
 using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using EvnoTra.SMS;
 
 namespace EvnoTra
@@ -232,8 +233,7 @@ namespace EvnoTra
             {
                 item.Amount = 0;
             }
-            Instance.NewGame();
-            Singleton<UIManager>.Instance.LoadUI();
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
 
         private void NewGame()

@@ -18,6 +18,9 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
         private static bool loaded;
 
+        /// <summary>Set by the host: builds the scene of a build index again, for SceneManager.LoadScene.</summary>
+        public static Action<int> BuildScene;
+
         /// <summary>Set once Application.Quit has run.</summary>
         public static bool QuitRequested { get; internal set; }
 
