@@ -333,8 +333,11 @@ namespace EvnoTra.Example
             options.UIPanelType = PanelType.Options;
             options.Listener = canvas.GetComponentInChildren<AudioListener>();
             options.MusicSource = Get<AudioManager>().MusicPlayers;
-            Button(options.transform, "MusicButton");
-            Button(options.transform, "SoundButton");
+            Text musicOn = Widget<Text>(Button(options.transform, "MusicButton").transform, "MusicToggleON");
+            Text soundOn = Widget<Text>(Button(options.transform, "SoundButton").transform, "SoundToggleON");
+            musicOn.text = soundOn.text = "ON";
+            options.MusicToggleON = musicOn.gameObject;
+            options.SoundToggleON = soundOn.gameObject;
             Button(options.transform, "ResetButton");
             Button(options.transform, "ExitButton");
 

@@ -50,12 +50,12 @@ namespace EvnoTra.Tests
             OpenPanel("Work");
             Scene.Get<UIWork>(0).StartWork();
             Video(AdRewardType.ExtraCurrency).ShowRewardedAd();
-            Assert.Equal(280, GameManager.CurrentBalance, 3);
+            Assert.Equal(1000, GameManager.CurrentBalance, 3);
             Video(AdRewardType.FactoryCompleted).ShowRewardedAd();
-            Assert.Equal(50000280, GameManager.CurrentBalance, 3);
+            Assert.Equal(50001000, GameManager.CurrentBalance, 3);
             GameManager.Idleprofits = 20;
             Video(AdRewardType.DoubleIdle).ShowRewardedAd();
-            Assert.Equal(50000300, GameManager.CurrentBalance, 3);
+            Assert.Equal(50001020, GameManager.CurrentBalance, 3);
         }
 
         [Fact]

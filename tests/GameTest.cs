@@ -72,5 +72,15 @@ namespace EvnoTra.Tests
             item.UnlockQuest();
             item.StartQuest();
         }
+
+        /// <summary>Opens the Quest panel, plays a quest to its result and closes the quest and the panel.</summary>
+        protected void TrainAndClose(int index, bool perfect)
+        {
+            OpenPanel("Quest");
+            StartQuest(index);
+            PlayQuest(perfect);
+            Scene.Get<UIQuest>().CloseQuest();
+            ClosePanels();
+        }
     }
 }

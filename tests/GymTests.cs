@@ -51,6 +51,7 @@ namespace EvnoTra.Tests
             Scene.Get<FactoriesManager>().SellFactories(Gym(0));
             Assert.Equal(0, Gym(0).FactoryCount);
             Assert.Equal(1000, GameManager.CurrentBalance, 3);
+            Assert.Equal(0, GameManager.LifeTimeEarnings);
 
             for (int i = 0; i < 5; i++)
                 ui.OnClickMultiplierButton();

@@ -14,7 +14,7 @@ namespace EvnoTra.Tests
             options.SetMusic();
             Assert.Equal(0, AudioListener.volume);
             Assert.True(options.MusicSource[0].mute);
-            Assert.False(options.SoundToggleON.activeSelf);
+            Assert.DoesNotContain("ToggleON", Shown("OptionsPanel"));
             options.ExitGame();
             Assert.True(EngineLoop.QuitRequested);
 
@@ -28,6 +28,8 @@ namespace EvnoTra.Tests
             options.SetMusic();
             Assert.Equal(1, AudioListener.volume);
             Assert.False(options.MusicSource[0].mute);
+            OpenPanel("Options");
+            Assert.Contains("SoundButton/SoundToggleON: ON", Shown("OptionsPanel"));
         }
     }
 }

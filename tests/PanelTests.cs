@@ -34,11 +34,7 @@ namespace EvnoTra.Tests
         [Fact]
         public void ClosingTheQuestPanelAfterTrainingStaminaShowsItemsThenWork()
         {
-            OpenPanel("Quest");
-            StartQuest(0);
-            PlayQuest(true);
-            Scene.Get<UIQuest>().CloseQuest();
-            ClosePanels();
+            TrainAndClose(0, true);
             Assert.Contains("ItemsButton", Shown("Menu"));
             Assert.DoesNotContain("WorkButton", Shown("Menu"));
             GameManager.CurrentResourceA = 1;

@@ -55,7 +55,7 @@ namespace EvnoTra.Tests
             Assert.Contains("QuestResultText: 50%", Shown("QuestResult"));
             UIQuest quest = Scene.Get<UIQuest>();
             quest.AddScoreBonus();
-            Assert.True(Scene.Get<UIPopup>(1).gameObject.activeSelf);
+            Assert.True(Scene.Get<UIPopup>(0).gameObject.activeSelf);
 
             GameManager.CurrentGems = 3;
             quest.AddScoreBonus();

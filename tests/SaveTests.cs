@@ -19,11 +19,7 @@ namespace EvnoTra.Tests
         [Fact]
         public void ContinuingCountsTheTimeAway()
         {
-            OpenPanel("Quest");
-            StartQuest(0);
-            PlayQuest(false);
-            Scene.Get<UIQuest>().CloseQuest();
-            ClosePanels();
+            TrainAndClose(0, false);
             Scene.Get<UIFactory>(0).BuyStoreOnClick();
             Scene.Get<UIWork>(0).StartWork();
             ComeBackAfter(3600);
@@ -66,11 +62,7 @@ namespace EvnoTra.Tests
             GameManager.CurrentBalance = 5000;
             Scene.Get<UIFactory>(0).BuyStoreOnClick();
             Restart();
-            OpenPanel("Quest");
-            StartQuest(1);
-            PlayQuest(false);
-            Scene.Get<UIQuest>().CloseQuest();
-            ClosePanels();
+            TrainAndClose(1, false);
             Scene.Get<SimpleRewardedVideo>(0).ShowRewardedAd();
             Scene.Get<UIManager>().OnClickMultiplierButton();
             Assert.True(File.Exists(Path.Combine(SaveFolder, "player.json")));

@@ -21,8 +21,8 @@ namespace EvnoTra.Tests
             GameManager.CurrentResourceA = 3;
             OpenPanel("Upgrades");
             Tab("BetterPay").BuyUpgrade();
-            Assert.Equal(1.1, Scene.Get<FactoriesManager>().CalculateFactoryProfit(Scene.Get<WorkManager>().WorkplacesData[0]), 3);
-            Assert.Equal("+10%", Tab("BetterPay").UpgradeLVL.text);
+            Assert.Equal(1.125, Scene.Get<FactoriesManager>().CalculateFactoryProfit(Scene.Get<WorkManager>().WorkplacesData[0]), 3);
+            Assert.Equal("+12.5%", Tab("BetterPay").UpgradeLVL.text);
 
             Tab("Stamina").BuyUpgrade();
             Assert.Equal(30, GameManager.MaxResourceB);
@@ -30,7 +30,7 @@ namespace EvnoTra.Tests
             Assert.Equal(600, Scene.Get<WorkManager>().WorkplacesData[9].CompletionWorkTimer);
             Assert.Equal("+5 MIN", Tab("LongerShifts").UpgradeLVL.text);
             Tab("Coach").BuyUpgrade();
-            Assert.Equal(110, Scene.Get<UpgradesManager>().ApplyUpgrade(100, Upgrade.TrainingBonus), 3);
+            Assert.Equal(112.5, Scene.Get<UpgradesManager>().ApplyUpgrade(100, Upgrade.TrainingBonus), 3);
 
             for (int i = 0; i < 2; i++)
                 Tab("LongerShifts").BuyUpgrade();

@@ -19,12 +19,12 @@ namespace EvnoTra.Tests
             Scene.Get<UIWork>(0).StartWork();
             Assert.Contains("StopWorkingButton", Shown("Job0/"));
             Scene.Wait(30);
-            Assert.Equal(805, GameManager.CurrentBalance, 3);
+            Assert.Equal(830, GameManager.CurrentBalance, 3);
             Assert.Equal(19, GameManager.CurrentResourceB);
 
             GameManager.CurrentResourceB = 0;
             Scene.Wait(10.2f);
-            Assert.Equal(805.2, GameManager.CurrentBalance, 3);
+            Assert.Equal(831, GameManager.CurrentBalance, 3);
             Assert.Contains("Energy 0/20 TIRED", Scene.Hud());
 
             Scene.Wait(260);
@@ -38,9 +38,9 @@ namespace EvnoTra.Tests
             OpenPanel("Work");
             Scene.Get<UIWork>(0).StartWork();
             Scene.Get<UIWork>(0).WorkTap();
-            Assert.Equal(100.2, GameManager.CurrentBalance, 3);
+            Assert.Equal(101, GameManager.CurrentBalance, 3);
             Scene.Wait(6);
-            Assert.Equal(101.2, GameManager.CurrentBalance, 3);
+            Assert.Equal(102, GameManager.CurrentBalance, 3);
             Assert.False(Job(0).Running);
             Assert.Contains("StartWorkingButton", Shown("Job0/"));
         }

@@ -260,7 +260,7 @@ namespace EvnoTra
         {
             int count = Math.Min(GameManager.CurrentBuyMultiplier, data.FactoryCount);
             data.FactoryCount -= count;
-            GameManager.AddToBalance(CostForXFactories(count, data));
+            GameManager.CurrentBalance += CostForXFactories(count, data);
             data.CompletionTimer = data.BaseCompletionTimer / (Mathf.Floor(data.FactoryCount / data.FactoryTimerDivision) + 1);
         }
 
