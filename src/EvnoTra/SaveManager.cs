@@ -13,7 +13,6 @@ namespace EvnoTra.SMS
 
         public static void Save(PlayerData player, FactoriesData factories)
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath(PlayerFile), JsonUtility.ToJson(player));
             File.WriteAllText(FilePath(FactoriesFile), JsonUtility.ToJson(factories));
         }
