@@ -1,3 +1,5 @@
+using System;
+using UnityEngine.UI;
 using Xunit;
 
 namespace EvnoTra.Tests
@@ -13,6 +15,14 @@ namespace EvnoTra.Tests
             Assert.Contains("Menu/QuestButton", Shown("Menu"));
             Assert.DoesNotContain("Menu/WorkButton", Shown("Menu"));
             Assert.Contains("Tap TRAIN", Shown("TutorialPanel"));
+
+            // A step's object and the icon inside it are clear until the step fades them in.
+            TutorialManager tutorial = Scene.Get<TutorialManager>();
+            Image shopIcon = tutorial.Objects[Array.IndexOf(tutorial.ObjectsKeys, "shop")].GetComponentsInChildren<Image>(true)[1];
+            Assert.Equal(0, shopIcon.color.a);
+            tutorial.ActivateStep("shop");
+            Scene.Wait(1.1f);
+            Assert.Equal(1, shopIcon.color.a);
         }
     }
 }

@@ -9,6 +9,9 @@ namespace EvnoTra.Tests
         {
             OpenPanel("Quest");
             StartQuest(0);
+            // READY fades in for a second before it grows.
+            Scene.Wait(0.5f);
+            Assert.Equal(1, Scene.Get<UIQuest>().RoundText.transform.localScale.x);
             PlayQuest(true);
             Assert.Contains("QuestResultText: 100% PERFECT!", Shown("QuestResult"));
             Assert.Contains("ResultBar0/RewardSkillValue: 30/50", Shown("ResultBar0"));

@@ -33,6 +33,14 @@ namespace EvnoTra.Tests
             Assert.DoesNotContain("PICTURE", Shown("Cutscene"));
             Scene.Wait(2.5f);
             Assert.DoesNotContain("LOADING", Shown("Loading"));
+
+            // An automated job earns each cycle of the time away.
+            GameManager.CurrentBalance = 300;
+            Scene.Get<UIUpgrade>(0).AutomateFactory();
+            Scene.Get<UIWork>(0).StartWork();
+            ComeBackAfter(600);
+            Assert.InRange(GameManager.Idleprofits, 655, 665);
+            Assert.InRange(GameManager.CurrentBalance, 755, 765);
         }
 
         [Fact]

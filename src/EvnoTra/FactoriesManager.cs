@@ -163,10 +163,6 @@ namespace EvnoTra
 
                         data.CurrentWorkTimer = data.CurrentWorkTimer + SecondsIdle;
 
-                        if (!data.CollectibleCurrency)
-                            return;
-
-
                     }
                     else
                     {
@@ -180,7 +176,7 @@ namespace EvnoTra
                     else
                     {
                         GameManager.Idleprofits += profit + GameManager.CalculateShareHolderBonus(profit);
-                        GameManager.AddToBalance(GameManager.Idleprofits);
+                        GameManager.AddToBalance(profit + GameManager.CalculateShareHolderBonus(profit));
                     }
 
 

@@ -79,21 +79,30 @@ namespace EvnoTra
         void HideObject(GameObject objectToHide)
         {
             objectToHide.GetComponent<Image>().DOFade(0, 1);
-            objectToHide.GetComponentInChildren<Image>().DOFade(0, 1);
+            foreach (Image image in objectToHide.GetComponentsInChildren<Image>(true))
+            {
+                image.DOFade(0, 1);
+            }
         }
 
         void SetGameObjectActive(GameObject objectToActivate)
         {
             objectToActivate.SetActive(true);
             objectToActivate.GetComponent<Image>().DOFade(1, 1);
-            objectToActivate.GetComponentInChildren<Image>().DOFade(1, 1);
+            foreach (Image image in objectToActivate.GetComponentsInChildren<Image>(true))
+            {
+                image.DOFade(1, 1);
+            }
         }
 
         void ShowGameObjectOnce(GameObject objectToActivate)
         {
             objectToActivate.SetActive(true);
             objectToActivate.GetComponent<Image>().DOFade(1, 1);
-            objectToActivate.GetComponentInChildren<Image>().DOFade(1, 1);
+            foreach (Image image in objectToActivate.GetComponentsInChildren<Image>(true))
+            {
+                image.DOFade(1, 1);
+            }
         }
 
         void MakeTransparent(GameObject obj)
@@ -103,9 +112,12 @@ namespace EvnoTra
             color.a = 0;
 
             obj.GetComponent<Image>().color = color;
-            color = obj.GetComponentInChildren<Image>().color;
-            color.a = 0;
-            obj.GetComponentInChildren<Image>().color = color;
+            foreach (Image image in obj.GetComponentsInChildren<Image>(true))
+            {
+                color = image.color;
+                color.a = 0;
+                image.color = color;
+            }
         }
 
         private void ShowCutsceneIfNewGame()

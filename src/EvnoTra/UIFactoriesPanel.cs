@@ -58,7 +58,7 @@ namespace EvnoTra
 
             CurrencyCollectedText.text = NumberFormater.Currency(AllCurrencyCollected, 0) ;
             CurrencyCollectedText.text += "\\" +  NumberFormater.Currency(MaxCurrencyToCollect, 0);
-            CollectSlider.fillAmount = (float)(AllCurrencyCollected / MaxCurrencyToCollect);
+            CollectSlider.fillAmount = MaxCurrencyToCollect > 0 ? (float)(AllCurrencyCollected / MaxCurrencyToCollect) : 0;
         }
         public void ClosePanel()
         {

@@ -3,7 +3,7 @@
  * button, show round feedback and score, and finally open the result panel, while player taps go
  * back through ButtonClicked. SetNewSprite spawns a per-quest SpriteAnimator under
  * AnimationAnchor, and it must exist before any result display starts it. Round text fades and
- * scales through a DOTween sequence created in Start. Skill result bars are looped by the length
+ * scales through a DOTween sequence made for each fade. Skill result bars are looped by the length
  * of GameManager.MaxSkillExp, so QuestResultBars needs at least that many entries.
  */
 using UnityEngine;
@@ -160,18 +160,20 @@ namespace EvnoTra
             FadeOutText();
         }
         /// <summary>
-        /// Both fade helpers append to the same sequence, and the scale tween is inserted at the
+        /// Each fade helper starts a sequence of its own, and the scale tween is inserted at the
         /// one-second mark of that sequence rather than after the fade.
         /// </summary>
         void FadeInText()
         {
-            textFadeIn.Append(RoundText.DOFade(255, 1.0f));
+            textFadeIn = DOTween.Sequence();
+            textFadeIn.Append(RoundText.DOFade(1, 1.0f));
             textFadeIn.Insert(1.0f ,RoundText.gameObject.transform.DOScale(new Vector3(2,2,2), 1.0f));
         }
         void FadeOutText()
         {
-            textFadeIn.Append(RoundText.DOFade(0, 0.8f));
-            textFadeIn.Insert(1.0f, RoundText.gameObject.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1.0f));
+            textFadeOut = DOTween.Sequence();
+            textFadeOut.Append(RoundText.DOFade(0, 0.8f));
+            textFadeOut.Insert(1.0f, RoundText.gameObject.transform.DOScale(new Vector3(0.5f, 0.5f, 0.5f), 1.0f));
         }
         /// <summary>
         /// SetNewSprite must have run first. Callers pass 0.6 for good, 1.0 for normal and 1.5 for

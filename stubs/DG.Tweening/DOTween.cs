@@ -1,7 +1,8 @@
 /*
  * Stand-in for the DOTween library: each tween moves its value from where it stands to the end
  * value over its duration in frame time, then calls OnComplete; a 0 duration ends at once. A
- * sequence starts appended tweens one after another and inserted ones at their time.
+ * sequence starts appended tweens one after another and inserted ones at their time. Once a frame
+ * has run since its creation the sequence has started and takes no more tweens: those play alone.
  */
 using System;
 using System.Collections.Generic;
@@ -43,6 +44,8 @@ namespace DG.Tweening
 
         public Sequence Append(Tween tween)
         {
+            if (DOTween.Now > startTime)
+                return this;
             tween.startTime = Math.Max(end, DOTween.Now);
             end = tween.startTime + tween.duration;
             return this;
@@ -50,6 +53,8 @@ namespace DG.Tweening
 
         public Sequence Insert(float atPosition, Tween tween)
         {
+            if (DOTween.Now > startTime)
+                return this;
             tween.startTime = Math.Max(startTime + atPosition, DOTween.Now);
             end = Math.Max(end, tween.startTime + tween.duration);
             return this;

@@ -202,12 +202,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        /// <summary>The object's own component first, then the first on an active child.</summary>
+        /// <summary>The object's own component first, then the first on a child; active objects only.</summary>
         public T GetComponentInChildren<T>()
         {
-            T own = GetComponent<T>();
-            if (own != null)
-                return own;
             T[] found = GetComponentsInChildren<T>(false);
             return found.Length > 0 ? found[0] : default(T);
         }
