@@ -177,7 +177,7 @@ namespace EvnoTra
         {
             // For example, 5 points over 6 targets gives about 0.83. Each spawned panel adds at
             // least one target to roundMaxPoints.
-            float roundResult = (float)roundPoints / (float)roundMaxPoints;
+            float roundResult = (float)roundPoints / roundMaxPoints;
 
             // The great threshold is tested first, so it wins if the two levels overlap.
             if (roundResult >= questData.GreatResultLevel)

@@ -23,7 +23,7 @@ namespace EvnoTra
         public void InitializeUI() 
         {
             currentUpgrade = GetCurrentUpgrade();
-            FactoryNameText.text = FD.FactoryName.ToString();
+            FactoryNameText.text = FD.FactoryName;
             SetAutomate();
             SetUpgrade();
         }
@@ -51,7 +51,7 @@ namespace EvnoTra
             }
             else
             {
-                AutomatedText.text = FD.AutomateDescription.ToString();
+                AutomatedText.text = FD.AutomateDescription;
             }
         }
 

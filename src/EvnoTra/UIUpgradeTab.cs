@@ -35,7 +35,7 @@ namespace EvnoTra
         public void UpdateUI()
         {
             // Uses float division, so level 3 of 10 fills 0.3 of the bar.
-            ProgressBar.fillAmount = (float)Data.Lvl / (float)Data.MaxLvl;
+            ProgressBar.fillAmount = (float)Data.Lvl / Data.MaxLvl;
             // Multipliers below 1 are shown as a percent, so level 3 at 0.05 gives +15%.
             // WorkLength values are seconds shown as minutes, so level 2 at 300 gives +10 MIN.
             if (Data.Multiplayer < 1)
